@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Diagnostics;
 using System.Globalization;
-using System.Reflection.PortableExecutable;
 using ClosedXML.Excel;
 using ConvertCsvToExcel;
 using CsvHelper;
@@ -124,7 +123,7 @@ public static class FileHelper
                 foreach (char strCh in strRow)
                 {
                     var conVal = TypeConverter.TryConvert(strCh.Str()); 
-                    sheet.Cell(rowNum, colNum).Value = conVal;
+                    sheet.Cell(rowNum, colNum).Value = XLCellValue.FromObject(conVal);
                     colNum++;
                 }
                 rowNum++;

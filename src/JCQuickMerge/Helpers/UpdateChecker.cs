@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Net;
 using Extension;
@@ -10,7 +11,7 @@ namespace JCQuickMerge.Helpers
     internal class UpdateChecker : IDisposable
     {
         private string _downloadUrl = "https://updates.example/apps/";
-        private string _versionInfoUrl = "https://updates.example/apps/JCQuickMergeVersion.json";
+        private string _versionInfoUrl = Settings.Default.versionInfoUrl;
 
         /// <summary>
         /// Returns the raw JSON text, or "error" when the download fails or is blank.
@@ -94,12 +95,20 @@ namespace JCQuickMerge.Helpers
 
         internal void LaunchDownload()
         {
-            // UseShellExecute is required on .NET 6 for a URL to open in the default browser.
-            Process.Start(new ProcessStartInfo
+            try
             {
-                FileName = _downloadUrl,
-                UseShellExecute = true
-            });
+                // UseShellExecute is required on .NET 6 for a URL to open in the default browser.
+                Process.Start(new ProcessStartInfo
+                {
+                    FileName = _downloadUrl,
+                    UseShellExecute = true
+                });
+            }
+            catch (Win32Exception)
+            {
+                // Mono on Linux does not hand a URL to the desktop's opener, so xdg-open gets it.
+                Process.Start("xdg-open", "\"" + _downloadUrl + "\"");
+            }
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace Extenstions
+{
+    internal static class ObjectExtension
+    {
+        /// <summary>
+        /// The object's text; null gives "".
+        /// </summary>
+        public static string Str(this object obj)
+        {
+            return obj?.ToString() ?? "";
+        }
+    }
+}
