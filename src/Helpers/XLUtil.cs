@@ -366,7 +366,7 @@ namespace Helpers
                 sheet.SheetView.FreezeRows(1);
                 if (isStiped)
                 {
-                    for (int i = 2; i <= sheet.Rows().Count(); i++)
+                    for (int i = 2; i < sheet.Rows().Count(); i++)
                     {
                         ++i;//隔行渲染
                         sheet.Row(i).Style.Fill.SetBackgroundColor(XLColor.FromColor(rowColor));

@@ -160,6 +160,8 @@ namespace JCQuickMerge
         private void tsbRedo_Click(object sender, EventArgs e)
         {
             rtbTemplate.Redo();
+            // Mono does not repaint the box after Redo.
+            rtbTemplate.Invalidate();
         }
 
         private void OptionButton_CheckedChanged(object sender, EventArgs e)

@@ -10,7 +10,7 @@ namespace JCQuickMerge.Tests
         [Fact]
         public void ExportDataTable_CsvData_ReadsBackWithHeaderAndValues()
         {
-            string csv = TestFiles.Write("export.csv", "Name,City\nAnn,Oslo\nBob,Rome\n");
+            string csv = TestFiles.Write("export.csv", "Name,City\nAnn,Oslo\nBob,Rome\nCid,Lima\n");
             DataTable data = FileHelper.ReadCsvFile(csv, FileHelper.GetCsvDelimiter(csv)).Tables["Data"]!;
             string file = TestFiles.PathOf("export.xlsx");
 
@@ -20,6 +20,7 @@ namespace JCQuickMerge.Tests
             var sheet = workbook.Worksheet(1);
             Assert.Equal(new[] { "Name", "City" }, sheet.Row(1).CellsUsed().Select(c => c.GetString()));
             Assert.Equal(new[] { "Bob", "Rome" }, sheet.Row(3).CellsUsed().Select(c => c.GetString()));
+            Assert.Equal(3, XLUtil.ReadExcelFile(file, 1).Tables["Data"]!.Rows.Count);
         }
 
         [Fact]
