@@ -241,17 +241,8 @@ namespace JCQuickMerge
             tsbConvertNullToBlank.Checked = project.ConvertNullToBlank;
             txtOutput.Clear();
 
-            if (string.IsNullOrWhiteSpace(project.DataFile))
-            {
-                _dataFile = "";
-                _sheets = new();
-                tscbSheet.Items.Clear();
-                ShowData(new DataSet());
-            }
-            else
-            {
-                LoadDataFile(project.DataFile, project.DataFileSheetId);
-            }
+            // An empty project's blank data file clears the grids and the Sheet box.
+            LoadDataFile(project.DataFile, project.DataFileSheetId);
 
             if (dgvFields.DataSource is DataTable fields)
             {
