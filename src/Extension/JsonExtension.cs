@@ -50,34 +50,35 @@ namespace Extension
         }
 
         /// <summary>
-        /// Accepts only a JSON object at the top level; any other JSON throws. Keys come out in
-        /// SortedDictionary key order, and values are written back indented.
+        /// Accepts only a JSON object at the top level; any other JSON throws. Keys come out ordered
+        /// by key or by the value's text, ascending or descending, and values are written back indented.
         /// </summary>
         public static string SortJson(this string json, bool sortAscending = true, bool sortByKey = true)
         {
             var sortedNodes = new SortedDictionary<string, object>(JsonSerializer.Deserialize<SortedDictionary<string, object>>(json));
+            IEnumerable<KeyValuePair<string, object>> orderedNodes = sortedNodes;
             if (sortAscending & sortByKey)
             {
-                sortedNodes.OrderBy(m => m.Key);
+                orderedNodes = sortedNodes.OrderBy(m => m.Key);
             }
             else if (!sortAscending & sortByKey)
             {
-                sortedNodes.OrderByDescending(m => m.Key);
+                orderedNodes = sortedNodes.OrderByDescending(m => m.Key);
             }
             else if (sortAscending && !sortByKey)
             {
-                sortedNodes.OrderBy(m => m.Value);
+                orderedNodes = sortedNodes.OrderBy(m => m.Value?.ToString());
             }
             else if (!sortAscending && !sortByKey)
             {
-                sortedNodes.OrderByDescending(m => m.Value);
+                orderedNodes = sortedNodes.OrderByDescending(m => m.Value?.ToString());
             }
 
             var setting = new JsonSerializerOptions
             {
                 WriteIndented = true
             };
-            return JsonSerializer.Serialize(sortedNodes, setting);
+            return JsonSerializer.Serialize(orderedNodes.ToDictionary(m => m.Key, m => m.Value), setting);
         }
 
         /// <summary>
@@ -91,7 +92,7 @@ namespace Extension
             {
                 WriteIndented = true
             };
-            return JsonSerializer.Serialize(json, setting);
+            return JsonSerializer.Serialize(JsonSerializer.Deserialize<JsonElement>(json), setting);
         }
     }
 }

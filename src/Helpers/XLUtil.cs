@@ -251,13 +251,13 @@ namespace Helpers
             {
                 return sheetColumns.ToArray();
             }
-            if (workSheet.RowCount() < 2)
+            if ((workSheet.LastRowUsed()?.RowNumber() ?? 0) < 2)
             {
                 return sheetColumns.ToArray();
             }
 
             IXLRow? row;
-            if (workSheet.RowCount() >= 3)
+            if ((workSheet.LastRowUsed()?.RowNumber() ?? 0) >= 3)
             {
                 // 如果有第三行就用第三行判断各列类型
                 // ** for headers included cases
@@ -295,9 +295,9 @@ namespace Helpers
                     }
                     else if (sCell.IsNumber)
                     {
-                        // A number whose text contains '.' becomes decimal, otherwise long. For
-                        // example, 3 becomes long and 3.5 becomes decimal.
-                        if (sCell.ToString().Contains('.'))
+                        // A column holding any fractional number becomes decimal, otherwise long.
+                        // For example, 3 and 4 give long, and 3 and 3.5 give decimal.
+                        if (workSheet.Column(cell.Address.ColumnNumber).CellsUsed().Any(c => c.Value.IsNumber && c.Value.GetNumber() % 1 != 0))
                         {
                             type = "decimal";
                         }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Globalization;
 using ClosedXML.Excel;
 using Helpers;
 using JCQuickMerge.Helpers;
@@ -50,6 +51,45 @@ namespace JCQuickMerge.Tests
                 data.Columns.Cast<DataColumn>().Select(c => c.DataType));
             Assert.Equal(2, data.Rows.Count);
             Assert.Equal(new object[] { "Ann", 3L, 2.5m, new DateTime(2024, 5, 1), true }, data.Rows[0].ItemArray);
+        }
+
+        [Theory]
+        [InlineData("en-US", 2.5, 3)]
+        [InlineData("de-DE", 3, 2.5)]
+        public void ReadExcelFile_WholeAndFractionalNumbers_KeepsEveryValue(string culture, double first, double second)
+        {
+            string file = TestFiles.PathOf($"amounts-{culture}.xlsx");
+            using (var workbook = new XLWorkbook())
+            {
+                workbook.AddWorksheet("Amounts").Cell(1, 1).InsertData(new[] { "Amount", (object)first, second });
+                workbook.SaveAs(file);
+            }
+            CultureInfo current = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                DataTable data = XLUtil.ReadExcelFile(file, 1).Tables["Data"]!;
+
+                Assert.Equal(typeof(decimal), data.Columns["Amount"]!.DataType);
+                Assert.Equal(new object[] { (decimal)first, (decimal)second }, data.Rows.Cast<DataRow>().Select(r => r["Amount"]));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = current;
+            }
+        }
+
+        [Theory]
+        [InlineData("people.csv")]
+        [InlineData("people of the north office [2024] final.csv")]
+        public void ReadCsvFileToExcel_SplitsFieldsAtTheDelimiter(string name)
+        {
+            string file = TestFiles.Write(name, "Name;Age\nAnn;30\nBob;41\n");
+
+            DataTable data = FileHelper.ReadCsvFileToExcel(file, ";").Tables["Data"]!;
+
+            Assert.Equal(new[] { "Name", "Age" }, data.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "Bob", 41L }, data.Rows[1].ItemArray);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Text.Json;
 using Extension;
 using JCQuickMerge.Helpers;
 using JCQuickMerge.Models;
@@ -39,6 +40,22 @@ namespace JCQuickMerge.Tests
             string file = TestFiles.Write("broken.jqmp", "this is not a project");
 
             Assert.Equal(new ProjectFileModel().ToJson(), FileHelper.LoadProjectFromFile(file).ToJson());
+        }
+
+        [Fact]
+        public void SortJson_And_FormatJson_WriteTheObjectBack()
+        {
+            string json = "{\"a\":\"y\",\"c\":\"x\",\"b\":\"z\"}";
+
+            Assert.Equal(new[] { "c", "b", "a" }, KeysOf(json.SortJson(sortAscending: false)));
+            Assert.Equal(new[] { "c", "a", "b" }, KeysOf(json.SortJson(sortByKey: false)));
+            Assert.Equal(new[] { "a", "c", "b" }, KeysOf(json.FormatJson()));
+            Assert.Contains("\n  \"a\": \"y\"", json.FormatJson());
+        }
+
+        private static IEnumerable<string> KeysOf(string json)
+        {
+            return JsonDocument.Parse(json).RootElement.EnumerateObject().Select(p => p.Name).ToList();
         }
     }
 }

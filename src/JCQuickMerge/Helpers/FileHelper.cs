@@ -101,10 +101,11 @@ public static class FileHelper
 
         if (!FileExists(csvFileName)) { return data; }
 
-        // Extension is stripped to name the worksheet, e.g. "data.csv" gives "data".
+        // Extension is stripped to name the worksheet, e.g. "data.csv" gives "data"; characters that
+        // a sheet name may not hold are dropped and the name is cut to 31 characters.
         string fileName = GetFileName(csvFileName);
         string fileExt = GetFileExtension(csvFileName);
-        fileName = fileName.Replace(fileExt, "");
+        fileName = new string(fileName.Replace(fileExt, "").Where(c => "[]:*?/\\".IndexOf(c) < 0).Take(31).ToArray()).Trim('\'');
 
         var csvStrLines = File.ReadAllLines(csvFileName);
         if (csvStrLines == null || csvStrLines.Count() == 0) { return data; }
@@ -119,10 +120,10 @@ public static class FileHelper
             foreach (string strRow in csvStrLines)
             {
                 colNum = 1;
-                // Each character becomes its own cell, so "a,b" fills three columns: a, comma, b.
-                foreach (char strCh in strRow)
+                // Fields are split at the delimiter, so "a,b" fills two columns: a and b.
+                foreach (string strField in strRow.Split(new[] { delimiter }, StringSplitOptions.None))
                 {
-                    var conVal = TypeConverter.TryConvert(strCh.Str()); 
+                    var conVal = TypeConverter.TryConvert(strField);
                     sheet.Cell(rowNum, colNum).Value = XLCellValue.FromObject(conVal);
                     colNum++;
                 }

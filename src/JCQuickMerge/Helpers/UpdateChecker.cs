@@ -20,7 +20,7 @@ namespace JCQuickMerge.Helpers
         {
             try
             {
-                WebClient client = new WebClient();
+                using WebClient client = new WebClient();
                 string downloadString = client.DownloadString(_versionInfoUrl);
 
                 if (string.IsNullOrWhiteSpace(downloadString)) { return "error"; }
