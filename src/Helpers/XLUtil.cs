@@ -251,13 +251,14 @@ namespace Helpers
             {
                 return sheetColumns.ToArray();
             }
-            if ((workSheet.LastRowUsed()?.RowNumber() ?? 0) < 2)
+            int lastRowUsed = workSheet.LastRowUsed()?.RowNumber() ?? 0;
+            if (lastRowUsed < 2)
             {
                 return sheetColumns.ToArray();
             }
 
             IXLRow? row;
-            if ((workSheet.LastRowUsed()?.RowNumber() ?? 0) >= 3)
+            if (lastRowUsed >= 3)
             {
                 // 如果有第三行就用第三行判断各列类型
                 // ** for headers included cases
