@@ -1,4 +1,4 @@
-namespace Extenstions
+namespace Extensions
 {
     internal static class ObjectExtension
     {

@@ -1,5 +1,5 @@
 using ClosedXML.Excel;
-using Extenstions;
+using Extensions;
 using System.ComponentModel;
 using System.Data;
 

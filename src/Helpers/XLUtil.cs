@@ -10,7 +10,6 @@ using CsvHelper;
 using CsvHelper.Configuration;
 using ConvertCsvToExcel;
 using Extensions;
-using Extenstions;
 
 namespace Helpers
 {
@@ -322,7 +321,7 @@ namespace Helpers
         public static bool ExportDataTable(DataTable dt, string fileName)
         {
             bool isSuccess = false;
-            bool isStiped = true;
+            bool isStriped = true;
             bool addColorTheme = true;
             if (dt == null || dt.Rows.Count == 0)
             {
@@ -365,7 +364,7 @@ namespace Helpers
                 sheet.Columns().Style.Alignment.SetHorizontal(XLAlignmentHorizontalValues.Left); // 数据左对齐
                 // Keeps the header row visible while scrolling.
                 sheet.SheetView.FreezeRows(1);
-                if (isStiped)
+                if (isStriped)
                 {
                     for (int i = 2; i < sheet.Rows().Count(); i++)
                     {

@@ -1,6 +1,6 @@
 using System.Data;
 using Extension;
-using Extenstions;
+using Extensions;
 using Helpers;
 using JCQuickMerge.Helpers;
 using JCQuickMerge.Models;

@@ -7,7 +7,7 @@ using ConvertCsvToExcel;
 using CsvHelper;
 using CsvHelper.Configuration;
 using Extension;
-using Extenstions;
+using Extensions;
 using Helpers;
 using JCQuickMerge.Models;
 

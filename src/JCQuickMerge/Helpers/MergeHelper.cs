@@ -1,5 +1,5 @@
 using System.Data;
-using Extenstions;
+using Extensions;
 using Helpers;
 using JCQuickMerge.Models;
 
