@@ -482,8 +482,6 @@ namespace Helpers
                     // 设置表格主题
                     sheet.Table(0).Theme = theme;
 
-                    var selectedRowNew = sheet.FirstRow();
-
                     sheet.Columns().AdjustToContents();//调整宽度
                     sheet.Rows().AdjustToContents();//调整高度
                     sheet.Columns().Style.Alignment.SetHorizontal(XLAlignmentHorizontalValues.Left);//数据左对齐

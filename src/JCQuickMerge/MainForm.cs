@@ -66,7 +66,7 @@ namespace JCQuickMerge
             if (fileExt == ".xlsx" || fileExt == ".xlsm")
             {
                 _sheets = XLUtil.GetExcelSheetNames(file);
-                tscbSheet.Items.AddRange(_sheets.Select(s => (object)s.Value).ToArray());
+                tscbSheet.Items.AddRange(_sheets.Select(s => s.Value).ToArray());
                 if (_sheets.Any())
                 {
                     int index = Math.Max(0, _sheets.FindIndex(s => s.Key == sheetId));

@@ -96,8 +96,6 @@ public static class FileHelper
     public static DataSet ReadCsvFileToExcel(string csvFileName, string delimiter)
     {
         var data = new DataSet();
-        var dt = new DataTable("Data");
-        var dtFields = new DataTable("Fields");
 
         if (!FileExists(csvFileName)) { return data; }
 

@@ -43,11 +43,8 @@ namespace JCQuickMerge.Helpers
 
             try
             {
-                var myVer = Application.ProductVersion.ToString();
-                var onLine = versionInfo.AppVersion.ToString();
-
-                Version localVersion = new Version(myVer);
-                Version onlineVersion = new Version(onLine);
+                Version localVersion = new Version(Application.ProductVersion);
+                Version onlineVersion = new Version(versionInfo.AppVersion);
 
                 int verCheck = localVersion.CompareTo(onlineVersion);
                 if (verCheck == 0) { updateResult = "ok"; }
