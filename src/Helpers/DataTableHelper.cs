@@ -190,17 +190,17 @@ namespace Helpers
         /// </summary>
         internal static List<KeyValuePair<string, string>> GetDataColumns(DataTable dt)
         {
-            List<KeyValuePair<string, string>> dic = new();
+            List<KeyValuePair<string, string>> columns = new();
             if (dt == null || dt.Columns.Count == 0)
             {
-                return dic;
+                return columns;
             }
             foreach (DataColumn col in dt.Columns)
             {
                 KeyValuePair<string, string> kvPair = new(col.ColumnName, col.DataType.ToString());
-                dic.Add(kvPair);
+                columns.Add(kvPair);
             }
-            return dic;
+            return columns;
         }
     }
 }

@@ -280,20 +280,20 @@ namespace Helpers
                 {
                     // Text, blank and error cells all keep the "string" default.
                     type = "string";
-                    XLCellValue sCell = cell.Value;
-                    if (sCell.IsBoolean)
+                    XLCellValue cellValue = cell.Value;
+                    if (cellValue.IsBoolean)
                     {
                         type = "boolean";
                     }
-                    else if (sCell.IsDateTime)
+                    else if (cellValue.IsDateTime)
                     {
                         type = "datetime";
                     }
-                    else if (sCell.IsTimeSpan)
+                    else if (cellValue.IsTimeSpan)
                     {
                         type = "datetime";
                     }
-                    else if (sCell.IsNumber)
+                    else if (cellValue.IsNumber)
                     {
                         // A column holding any fractional number becomes decimal, otherwise long.
                         // For example, 3 and 4 give long, and 3 and 3.5 give decimal.
@@ -348,15 +348,15 @@ namespace Helpers
                     dt.TableName = "Data";
                 }
                 var sheet = wb.Worksheets.Add(dt, workSheetName);
-                var selectedRowNew = sheet.FirstRow();
+                var headerRow = sheet.FirstRow();
                 if (addColorTheme)
                 {
                     // 设置表格主题
                     sheet.Table(0).Theme = XLTableTheme.None;
-                    selectedRowNew.CellsUsed().Style.Fill.BackgroundColor = XLColor.FromColor(bgdColor);
-                    selectedRowNew.CellsUsed().Style.Font.FontColor = XLColor.FromColor(fontColor);
+                    headerRow.CellsUsed().Style.Fill.BackgroundColor = XLColor.FromColor(bgdColor);
+                    headerRow.CellsUsed().Style.Font.FontColor = XLColor.FromColor(fontColor);
                 }
-                selectedRowNew.CellsUsed().Style.Font.Bold = true;
+                headerRow.CellsUsed().Style.Font.Bold = true;
                 // Sizing runs after the data is inserted so that widths and heights fit the actual
                 // content.
                 sheet.Columns().AdjustToContents(); // 调整宽度

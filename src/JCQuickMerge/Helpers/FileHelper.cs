@@ -50,11 +50,11 @@ public static class FileHelper
         if (string.IsNullOrWhiteSpace(fileName)) { return delimiter; }
         if (!FileExists(fileName)) { return delimiter; }
 
-        var reader = File.ReadAllLines(fileName, System.Text.Encoding.UTF8);
-        if (!reader.Any()) { return delimiter; }
+        var lines = File.ReadAllLines(fileName, System.Text.Encoding.UTF8);
+        if (!lines.Any()) { return delimiter; }
 
         // Lower-casing also lower-cases the delimiter, which matters only for letter delimiters.
-        string firstLine = reader.First().Str().ToLower();
+        string firstLine = lines.First().Str().ToLower();
         if (firstLine.StartsWith("sep="))
         {
             // we have sep= to get delimiter 
@@ -402,12 +402,12 @@ public static class FileHelper
         string checkDelimiter= delimiter;
         try
         {
-            var reader = File.ReadAllLines(file);
+            var lines = File.ReadAllLines(file);
             // Needs at least two lines, so a file with only a sep= line keeps the passed
             // delimiter.
-            if (reader != null && reader.Length > 1)
+            if (lines != null && lines.Length > 1)
             {
-                string firstLine = reader[0].ToLower().Trim();
+                string firstLine = lines[0].ToLower().Trim();
                 if (firstLine.StartsWith("sep="))
                 {
                     hasSepDelimiter = true;
